@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (GameObject and the messages it sends its scripts).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -77,10 +78,11 @@ namespace UnityEngine
 
         internal void DestroyTree()
         {
-            foreach (GameObject go in Tree())
+            foreach (GameObject go in Tree().ToArray())
             {
-                foreach (Component c in go.components.ToArray()) go.RemoveComponent(c);
-                go.destroyed = true;
+                foreach (Component c in go.components.ToArray())
+                    if (!(c is Transform)) go.RemoveComponent(c);
+                go.transform.destroyed = go.destroyed = true;
                 live.Remove(go);
             }
             transform.parentField?.children.Remove(transform);
