@@ -38,8 +38,9 @@ namespace Example
                     ((RectTransform)node.transform).sizeDelta = new Vector2(160, 60);
                 }
             Transform jackpot = root.transform.Find("Mid/BetAndJackpotText/JackpotText");
+            // Landscape shows the jackpot's digits in two columns of five cells.
             for (int i = 0; i < 10; i++)
-                ((RectTransform)Build.Node("digit" + i, jackpot.gameObject, -156 + 30 * i, 95).transform).sizeDelta = new Vector2(30, 40);
+                ((RectTransform)Build.Node("digit" + i, jackpot.gameObject, -156 + 30 * (i / 5), 95 - 40 * (i % 5)).transform).sizeDelta = new Vector2(30, 40);
             var scene = new LayoutScene { ChangeButton = Build.Add<Button>(root, "ChangeButton") };
             scene.Change = root.AddComponent<UIGame6PositionChange>()
                 .Set("mChangeButton", scene.ChangeButton)

@@ -5,43 +5,30 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 {
 	private AudioSource mSource;
 
-	private AudioSource Source
-	{
-		get
-		{
-			if (mSource == null)
-			{
-				mSource = GetComponent<AudioSource>();
-				if (mSource == null)
-				{
-					mSource = gameObject.AddComponent<AudioSource>();
-				}
-			}
-			return mSource;
-		}
-	}
-
 	private void Awake()
 	{
-		mSource = Source;
+		mSource = GetComponent<AudioSource>();
+		if (mSource == null)
+		{
+			mSource = gameObject.AddComponent<AudioSource>();
+		}
 	}
 
 	public void PlaySFX(SFX sfx)
 	{
-		Source.PlayOneShot(Resources.Load<AudioClip>("Sound/" + sfx));
+		mSource.PlayOneShot(Resources.Load<AudioClip>("Sound/" + sfx));
 	}
 
 	public void cbb(mt id)
 	{
-		Source.PlayOneShot(Resources.Load<AudioClip>("Sound/" + id));
+		mSource.PlayOneShot(Resources.Load<AudioClip>("Sound/" + id));
 	}
 
 	public void PauseAudio(string clipName)
 	{
-		AudioSource source = Source;
-		if (source.clip != null && source.clip.name == clipName && source.isPlaying)
+		if (mSource.clip != null && mSource.clip.name == clipName && mSource.isPlaying)
 		{
-			source.Pause();
+			mSource.Pause();
 		}
 	}
 }

@@ -9,13 +9,10 @@ public class UITakeCoinPage : MonoBehaviour
 	[SerializeField] private Text mRangeText;
 	[SerializeField] private Text mTakeCoinText;
 
-	private long mTakeCoin;
-
 	public void GetMoney(long money, long minGold, long maxGold, int gameId, string roomId, int type, int chairId, bool isSitdown, long takeCoin)
 	{
-		mTakeCoin = Math.Max(minGold, Math.Min(maxGold, money));
 		mMoneyText.text = money.ToString();
 		mRangeText.text = minGold + " - " + maxGold;
-		mTakeCoinText.text = mTakeCoin.ToString();
+		mTakeCoinText.text = Math.Max(minGold, Math.Min(maxGold, money)).ToString();
 	}
 }

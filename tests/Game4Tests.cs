@@ -85,14 +85,15 @@ namespace Tests
         public void FoldingFliesTheChipOnlyForAPositivePotAndRecyclingWaitsUntilItHasGrown()
         {
             Game4Scene.SeatScene s = Seat(true, PlayerMode.enPlayerMode_Game, Alice);
-            s.Seat.StandUp(0);
+            s.Seat.FoldCard(0);
             Assert.False(s.StartUpChip.gameObject.activeSelf);
             Assert.True(s.InviteRoot.activeSelf);
             Assert.False(s.PokerRoot.activeSelf);
             Assert.Equal("", s.Seat.GetUserID());
 
             s.Seat.SetUserInfo(Alice, 2, "room42");
-            s.Seat.FoldCard(30);
+            s.Seat.StandUp(30);
+            Assert.False(s.PokerRoot.activeSelf);
             Assert.Equal("30", s.StartUpChipText.text);
             EngineHost.Run(0.1f);
             s.Seat.RecycleChip();

@@ -16,11 +16,6 @@ public class UIGame4Root : LMMonoSingleton<UIGame4Root>
 
     public void ShowAlertText(string content)
     {
-        if (mAlertText == null)
-        {
-            Debug.LogError("UIGame4Root has no alert text: " + content);
-            return;
-        }
         mAlertText.text = content;
         mAlertText.gameObject.SetActive(true);
     }

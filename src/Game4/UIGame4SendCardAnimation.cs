@@ -19,10 +19,6 @@ public class UIGame4SendCardAnimation : MonoBehaviour
         Clean();
         for (int i = 0; i < mCards.Length; i++)
         {
-            if (mCards[i] == null)
-            {
-                continue;
-            }
             Vector3 tHome = mCards[i].position;
             mCards[i].position = mDealer.position;
             // The k-th card flies a little longer, so they land one after another.
@@ -39,20 +35,14 @@ public class UIGame4SendCardAnimation : MonoBehaviour
             mTweens = new Tween[mCards.Length];
             for (int i = 0; i < mCards.Length; i++)
             {
-                if (mCards[i] != null)
-                {
-                    mHomes[i] = mCards[i].localPosition;
-                }
+                mHomes[i] = mCards[i].localPosition;
             }
         }
         for (int i = 0; i < mCards.Length; i++)
         {
             mTweens[i].Kill();
             mTweens[i] = null;
-            if (mCards[i] != null)
-            {
-                mCards[i].localPosition = mHomes[i];
-            }
+            mCards[i].localPosition = mHomes[i];
         }
     }
 }
