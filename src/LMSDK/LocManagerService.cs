@@ -8,25 +8,14 @@ namespace LMSDK
 	// Reads the tab-separated Resources tables LocText (id, English, ChineseSimplified) and SoundName (id, clip name).
 	internal sealed class LocManagerService : LocManagerBase
 	{
-		private readonly Dictionary<int, string[]> mTexts = new Dictionary<int, string[]>();
-		private readonly Dictionary<int, string> mSoundNames = new Dictionary<int, string>();
+		private Dictionary<int, string[]> mTexts;
+		private Dictionary<int, string[]> mSoundNames;
 		private GameNameResourcesManager mGameName;
 
 		internal override void Init()
 		{
-			mTexts.Clear();
-			mSoundNames.Clear();
-			foreach (KeyValuePair<int, string[]> row in ReadRows("LocText"))
-			{
-				string[] cells = row.Value;
-				string english = cells.Length > 1 ? cells[1] : string.Empty;
-				string chinese = cells.Length > 2 ? cells[2] : string.Empty;
-				mTexts[row.Key] = new string[] { english, chinese };
-			}
-			foreach (KeyValuePair<int, string[]> row in ReadRows("SoundName"))
-			{
-				mSoundNames[row.Key] = row.Value.Length > 1 ? row.Value[1] : string.Empty;
-			}
+			mTexts = ReadRows("LocText");
+			mSoundNames = ReadRows("SoundName");
 			mGameName = new GameNameResourcesManager();
 		}
 
@@ -37,11 +26,8 @@ namespace LMSDK
 			{
 				return null;
 			}
-			if (language == SystemLanguage.ChineseSimplified && row[1].Length > 0)
-			{
-				return row[1];
-			}
-			return row[0];
+			string chinese = Cell(row, 2);
+			return language == SystemLanguage.ChineseSimplified && chinese.Length > 0 ? chinese : Cell(row, 1);
 		}
 
 		internal override GameNameResourcesManager GetGameName()
@@ -51,14 +37,19 @@ namespace LMSDK
 
 		internal override string GetSoundName(int textIndex)
 		{
-			string name;
-			return mSoundNames.TryGetValue(textIndex, out name) ? name : null;
+			string[] row;
+			return mSoundNames.TryGetValue(textIndex, out row) ? Cell(row, 1) : null;
+		}
+
+		private static string Cell(string[] row, int column)
+		{
+			return column < row.Length ? row[column] : string.Empty;
 		}
 
 		// The rows of a Resources table whose first cell is an id, by that id; a missing table has none.
-		private static List<KeyValuePair<int, string[]>> ReadRows(string path)
+		private static Dictionary<int, string[]> ReadRows(string path)
 		{
-			List<KeyValuePair<int, string[]>> rows = new List<KeyValuePair<int, string[]>>();
+			Dictionary<int, string[]> rows = new Dictionary<int, string[]>();
 			TextAsset asset = Resources.Load<TextAsset>(path);
 			if (asset == null)
 			{
@@ -67,12 +58,11 @@ namespace LMSDK
 			}
 			foreach (string rawLine in asset.text.Split('\n'))
 			{
-				string line = rawLine.TrimEnd('\r');
-				string[] cells = line.Split('\t');
+				string[] cells = rawLine.TrimEnd('\r').Split('\t');
 				int id;
-				if (line.Length > 0 && int.TryParse(cells[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
+				if (int.TryParse(cells[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
 				{
-					rows.Add(new KeyValuePair<int, string[]>(id, cells));
+					rows[id] = cells;
 				}
 			}
 			return rows;
