@@ -154,9 +154,6 @@ namespace Example
             int[] hand = { 1, 5, 9, 13, 17 };
             Play(scene, "a dealt result with murni 50 and win 200", Result(hand, 200, murniWin: 50));
             Play(scene, "a jackpot result of 1000 with win 100", Result(hand, 100, jpWin: 1000));
-            AudioSource music = SoundManager.GetInstance().GetComponent<AudioSource>();
-            music.clip = Resources.Load<AudioClip>("Sound/" + LocManager.GetInstance().GetAudio(AudioName.SevenPoker_GAME_LOSE));
-            music.Play();
             Play(scene, "a losing result on the cards shown", Result(hand, 0));
         }
 

@@ -24,11 +24,9 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 		mSource.PlayOneShot(Resources.Load<AudioClip>("Sound/" + id));
 	}
 
-	public void PauseAudio(string clipName)
+	public void PlayAudio(string clipName)
 	{
-		if (mSource.clip != null && mSource.clip.name == clipName && mSource.isPlaying)
-		{
-			mSource.Pause();
-		}
+		mSource.clip = Resources.Load<AudioClip>("Sound/" + clipName);
+		mSource.Play();
 	}
 }

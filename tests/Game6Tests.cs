@@ -92,7 +92,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AJackpotKeepsTheHandAndALoseOnlyPausesTheLoseClip()
+        public void AJackpotKeepsTheHandAndALosePlaysTheLoseClip()
         {
             Game6Scenes.ResultScene scene = Game6Scenes.BuildResult();
             scene.Control.SetResultData(Game6Scenes.Result(Hand, 100, jpWin: 1000), scene.Table);
@@ -100,14 +100,13 @@ namespace Tests
             Assert.Equal(new[] { "OnShowCard 1,5,9,13,17", "mJpWin 3 1 1100" }, Steps(scene));
             Assert.Equal(Hand, scene.Table.CurCard);
 
-            AudioSource music = SoundManager.GetInstance().GetComponent<AudioSource>();
-            music.clip = Resources.Load<AudioClip>("Sound/" + LocManager.GetInstance().GetAudio(AudioName.SevenPoker_GAME_LOSE));
-            music.Play();
             scene.Calls.Clear();
             scene.Control.SetResultData(Game6Scenes.Result(Hand, 0), scene.Table);
             Assert.Single(scene.Calls);
             EngineHost.Run(2f);
-            Assert.False(music.isPlaying);
+            AudioSource music = SoundManager.GetInstance().GetComponent<AudioSource>();
+            Assert.True(music.isPlaying);
+            Assert.Equal(LocManager.GetInstance().GetAudio(AudioName.SevenPoker_GAME_LOSE), music.clip.name);
             Assert.Equal(Hand, scene.Table.CurCard);
         }
 

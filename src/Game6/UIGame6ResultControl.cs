@@ -199,7 +199,7 @@ namespace Game6
                             else
                             {
                                 // Runs only when every win field was zero at setup time.
-                                SoundManager.GetInstance().PauseAudio(LocManager.GetInstance().GetAudio(AudioName.SevenPoker_GAME_LOSE));
+                                SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetAudio(AudioName.SevenPoker_GAME_LOSE));
                             }
                             print("not win");
                             mIsDoTing = false;
