@@ -49,7 +49,7 @@ namespace Example
             Console.WriteLine("-- keys changed: UpdateText(2), SetLocTextType(1), SetLocKey(4), lobby label UpdateText(5) (no text)");
             scene.ByType.UpdateText(2);
             scene.Game10.SetLocTextType((LocText.Key)1);
-            scene.Game19.SetLocKey((s)4);
+            scene.Game19.SetLocKey((TextKey)4);
             scene.Lobby.UpdateText(5);
             PrintLabels(scene);
         }

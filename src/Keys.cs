@@ -9,7 +9,7 @@ public class LocText
 #pragma warning disable CS8981 // the ids' lower-case names are the product's own
 namespace Game19
 {
-	public enum s
+	public enum TextKey
 	{
 	}
 }

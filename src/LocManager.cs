@@ -33,7 +33,7 @@ public class LocManager : LMMonoSingleton<LocManager>
 		return Service.GetText((int)key, Application.systemLanguage);
 	}
 
-	public string bui(Game19.s key)
+	public string GetGame19Text(Game19.TextKey key)
 	{
 		return Service.GetText((int)key, Application.systemLanguage);
 	}

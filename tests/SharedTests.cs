@@ -57,7 +57,7 @@ namespace Tests
             Assert.Equal("Bank record", TextOf(scene.ByType));
             scene.Lobby.UpdateText(5);
             scene.Game10.SetLocID(5);
-            scene.Game19.SetLocKey((s)5);
+            scene.Game19.SetLocKey((TextKey)5);
             Assert.Equal("", TextOf(scene.Lobby));
             Assert.Equal("", TextOf(scene.Game10));
             Assert.Equal("", TextOf(scene.Game19));

@@ -23,11 +23,11 @@ namespace Game19
 			// positive is looked up through locType.
 			if (locID > 0)
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().bui((s)locID);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetGame19Text((TextKey)locID);
 			}
 			else
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().bui(locType);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetGame19Text(locType);
 			}
 			if (text != null && text.Length > 0)
 			{
@@ -50,7 +50,7 @@ namespace Game19
 			}
 		}
 
-		public void SetLocKey(s key)
+		public void SetLocKey(TextKey key)
 		{
 			locID = (int)key;
 			UpdateText();
@@ -65,11 +65,11 @@ namespace Game19
 			var text = string.Empty;
 			if (locID > 0)
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().bui((s)locID);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetGame19Text((TextKey)locID);
 			}
 			else
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().bui(locType);
+				text = LMMonoSingleton<LocManager>.GetInstance().GetGame19Text(locType);
 			}
 			if (text != null && text.Length > 0)
 			{
@@ -94,7 +94,7 @@ namespace Game19
 			UpdateText();
 		}
 
-		public void ApplyLocKey(s key)
+		public void ApplyLocKey(TextKey key)
 		{
 			locID = (int)key;
 			UpdateText();
@@ -108,6 +108,6 @@ namespace Game19
 
 		public int locID;
 
-		public s locType;
+		public TextKey locType;
 	}
 }
