@@ -6,7 +6,6 @@ public class LocText
 	}
 }
 
-#pragma warning disable CS8981 // the ids' lower-case names are the product's own
 namespace Game19
 {
 	public enum TextKey
@@ -29,8 +28,7 @@ public enum SFX
 	UI_GeneralClick
 }
 
-public enum mt
+public enum SoundEffect
 {
 	xs
 }
-#pragma warning restore CS8981

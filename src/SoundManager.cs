@@ -19,7 +19,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 		mSource.PlayOneShot(Resources.Load<AudioClip>("Sound/" + sfx));
 	}
 
-	public void cbb(mt id)
+	public void PlayEffect(SoundEffect id)
 	{
 		mSource.PlayOneShot(Resources.Load<AudioClip>("Sound/" + id));
 	}

@@ -29,7 +29,7 @@ sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHandler
             // Needs a sibling named "time" carrying a Text component under the same parent, or
             // this line throws.
             string text = this.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(mt.xs);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundEffect.xs);
             text = text.Split(new char[] {' '})[0];
             // A source outside the two enum values sends no request.
             switch (this.source)
@@ -54,7 +54,7 @@ sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHandler
         if (eventData.pointerEnter != null)
         {
             string text = this.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-            LMMonoSingleton<SoundManager>.GetInstance().cbb(mt.xs);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(SoundEffect.xs);
             // Keeps only the text before the first space, so "2024-01-05 13:20" becomes
             // "2024-01-05"; text without a space passes through whole.
             text = text.Split(new char[] { ' ' })[0];
