@@ -5,12 +5,12 @@ public class LobbyManager : LMMonoSingleton<LobbyManager>
 {
 	private ClientProto.SC_CMD_ROOM_ENTER_body mRoomInfo;
 
-	public void bpc(int cmd, string date, int page)
+	public void RequestLobbyRecords(int cmd, string date, int page)
 	{
 		GameServer.Send("lobby", cmd, date, page);
 	}
 
-	public void bpd(int cmd, string date, int page)
+	public void RequestNumberGameRecords(int cmd, string date, int page)
 	{
 		GameServer.Send("number", cmd, date, page);
 	}

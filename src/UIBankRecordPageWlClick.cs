@@ -35,11 +35,11 @@ sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHandler
             switch (this.source)
             {
                 case RecordSource.Lobby:
-                    LMMonoSingleton<LobbyManager>.GetInstance().bpc(0x43, text, 1);
+                    LMMonoSingleton<LobbyManager>.GetInstance().RequestLobbyRecords(0x43, text, 1);
                     break;
                 case RecordSource.NumberGame:
                     Debug.Log("cur is number game 。。。。 ");
-                    LMMonoSingleton<LobbyManager>.GetInstance().bpd(0x58, text, 1);
+                    LMMonoSingleton<LobbyManager>.GetInstance().RequestNumberGameRecords(0x58, text, 1);
                     break;
             }
         }
@@ -61,11 +61,11 @@ sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHandler
             switch (this.source)
             {
                 case RecordSource.Lobby:
-                    LMMonoSingleton<LobbyManager>.GetInstance().bpc(0x43, text, 1);
+                    LMMonoSingleton<LobbyManager>.GetInstance().RequestLobbyRecords(0x43, text, 1);
                     break;
                 case RecordSource.NumberGame:
                     Debug.Log("cur is number game 。。。。 ");
-                    LMMonoSingleton<LobbyManager>.GetInstance().bpd(0x58, text, 1);
+                    LMMonoSingleton<LobbyManager>.GetInstance().RequestNumberGameRecords(0x58, text, 1);
                     break;
             }
         }
