@@ -185,7 +185,7 @@ public class UIGame4Player : MonoBehaviour
 
     /// <summary>
     /// Listeners are added here and removed in OnDisable. Each enable and disable cycle therefore
-    /// leaves exactly one listener per button. The sit-down button is wired to OnStandUpBtnClicked.
+    /// leaves exactly one listener per button.
     /// </summary>
     private void OnEnable()
     {
@@ -195,7 +195,7 @@ public class UIGame4Player : MonoBehaviour
         }
         if (mSitdownButton != null)
         {
-            mSitdownButton.onClick.AddListener(OnStandUpBtnClicked);
+            mSitdownButton.onClick.AddListener(OnSitdownBtnClicked);
         }
     }
 
@@ -247,7 +247,7 @@ public class UIGame4Player : MonoBehaviour
         }
         if (mSitdownButton != null)
         {
-            mSitdownButton.onClick.RemoveListener(OnStandUpBtnClicked);
+            mSitdownButton.onClick.RemoveListener(OnSitdownBtnClicked);
         }
     }
 
@@ -1171,11 +1171,11 @@ public class UIGame4Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Sit-down handler, despite the name. The room's fixRoomPrivate JSON is read for the coin
+    /// Sit-down handler. The room's fixRoomPrivate JSON is read for the coin
     /// limits. With too few coins an alert is shown and the buy-in page is never opened. For
     /// example, 500 coins against a minGold of 1000 stops here.
     /// </summary>
-    private void OnStandUpBtnClicked()
+    private void OnSitdownBtnClicked()
     {
         ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomInfo();
 
