@@ -36,16 +36,16 @@ namespace Game6
         SC_SUBS_COMP_CARDS_RES mResultData;
 
         UIGame6Root mGameRoot;
-        float mNextToThingTime = -1;
+        float mNextStepTime = -1;
 
-        bool mIsDoTing;
-        bool mIsJappyWin;
+        bool mIsDoingSteps;
+        bool mIsJackpotWin;
 
         int mStepIndex;
 
         long mBigWinCount = 100000;
         long AllWin;
-        long JattenWin;
+        long JettonWin;
         bool IsNotWait = false;
         /// <summary>
         /// 设置数据
@@ -62,7 +62,7 @@ namespace Game6
             // The total is taken before Update zeroes the separate win fields, so later steps can
             // still tell a winning hand from a losing one.
             AllWin = resultData.nowPlayer.winJetton + resultData.nowPlayer.fullWin + resultData.nowPlayer.jpWin + resultData.nowPlayer.murniWin + resultData.nowPlayer.shadowWin;
-            JattenWin = resultData.nowPlayer.winJetton;
+            JettonWin = resultData.nowPlayer.winJetton;
             mStepIndex = 0;
             //将卡牌发下去
             if (gameRoot.CurCard == null && resultData.cardList != null)
@@ -70,7 +70,7 @@ namespace Game6
                 print("执行1");
                 isDirectWin = false;
                 gameRoot.Creat(6f, resultData.cardList);
-                mNextToThingTime = Time.time + resultData.cardList.Length * UIGame6Config.TWEEN_SHOWCARD_TIME;
+                mNextStepTime = Time.time + resultData.cardList.Length * UIGame6Config.TWEEN_SHOWCARD_TIME;
             }
             else
             {
@@ -79,7 +79,7 @@ namespace Game6
                 if (resultData.cardList != null && resultData.cardList.Length > gameRoot.CurCard.Length)
                 {
                     print("执行2" + Time.time);
-                    mNextToThingTime = Time.time + (resultData.cardList.Length - gameRoot.CurCard.Length) * UIGame6Config.TWEEN_SHOWCARD_TIME;
+                    mNextStepTime = Time.time + (resultData.cardList.Length - gameRoot.CurCard.Length) * UIGame6Config.TWEEN_SHOWCARD_TIME;
                     isDirectWin = false;
                     gameRoot.Creat(6f, resultData.cardList);
                 }
@@ -95,13 +95,13 @@ namespace Game6
                     OnShowCard(mResultData.cardList, mResultData.ShowKeyCard);
                 }
                 mStepIndex = 0;
-                mNextToThingTime = Time.time + 1f;
+                mNextStepTime = Time.time + 1f;
             }
-            mIsDoTing = true;
-            mIsJappyWin = false;
+            mIsDoingSteps = true;
+            mIsJackpotWin = false;
             // An immediate result sets the time to zero, so the first Update after this runs the
             // next step at once.
-            mNextToThingTime = isImmediate ? 0.0f : mNextToThingTime;
+            mNextStepTime = isImmediate ? 0.0f : mNextStepTime;
         }
         public void Stop()
         {
@@ -110,10 +110,10 @@ namespace Game6
         void Update()
         {
             // Each frame runs at most one step, and the steps are at least one second apart.
-            if (mIsDoTing && mNextToThingTime < Time.time)
+            if (mIsDoingSteps && mNextStepTime < Time.time)
             {
                 mStepIndex++;
-                mNextToThingTime = Time.time + 1f;
+                mNextStepTime = Time.time + 1f;
                 // After dealing, this step only shows the result cards and uses up the wait before
                 // the win steps start.
                 if (!isDirectWin)
@@ -138,7 +138,7 @@ namespace Game6
                     }
                     mResultData.nowPlayer.jpWin = 0;
                     mResultData.nowPlayer.winJetton = 0;
-                    mIsJappyWin = true;
+                    mIsJackpotWin = true;
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace Game6
                             mShadowWin(mResultData.nowPlayer.shadowWin);
                         }
                         mResultData.nowPlayer.shadowWin = 0;
-                        mNextToThingTime = Time.time + 1f;
+                        mNextStepTime = Time.time + 1f;
                     }
                     else
                     {
@@ -179,18 +179,18 @@ namespace Game6
                                 mOnlyWin(mResultData.nowPlayer.winJetton, mResultData.cardType);
                             }
                             // After a Jackpot win the round is not ended here.
-                            if (AllWin > 0 && !mIsJappyWin)
+                            if (AllWin > 0 && !mIsJackpotWin)
                             {
                                 //该牌结束
                                 mGameRoot.GameCardOver();
                             }
-                            mIsDoTing = false;
+                            mIsDoingSteps = false;
                         }
                         else
                         {
                             if (AllWin > 0)
                             {
-                                if (!mIsJappyWin)
+                                if (!mIsJackpotWin)
                                 {
                                     //该牌结束
                                     mGameRoot.GameCardOver();
@@ -202,14 +202,14 @@ namespace Game6
                                 SoundManager.GetInstance().PlayAudio(LocManager.GetInstance().GetAudio(AudioName.SevenPoker_GAME_LOSE));
                             }
                             print("not win");
-                            mIsDoTing = false;
+                            mIsDoingSteps = false;
                         }
                     }
                 }
 
                 // When IsNotWait is set, the one-second gap is dropped and the next step runs on
                 // the following frame.
-                mNextToThingTime = IsNotWait ? 0.0f : mNextToThingTime;
+                mNextStepTime = IsNotWait ? 0.0f : mNextStepTime;
             }
         }
     }
