@@ -63,7 +63,7 @@ namespace Game7
         /// 额外投注点击
         /// </summary>
         /// <param name="extern_click_index"></param>
-        private void HanldeExternBetClick(int extern_click_index)
+        private void HandleExternBetClick(int extern_click_index)
         {
             // Negative indexes are logged and dropped rather than sent as a bet.
             if (extern_click_index < 0)
@@ -299,14 +299,14 @@ namespace Game7
             {
                 // Reset the scale to one before showing. This way the layout starts flat whatever
                 // scale it was left at.
-                CurTableChipsItem.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+                CurTableChipsItem.GetComponent<RectTransform>().localScale = Vector3.one;
                 CurTableChipsItem.gameObject.SetActive(true);
                 CurTableChipsItem.Init();
                 // These are plain assignments, so repeated Init calls replace the handlers instead
                 // of stacking them. Every other public method reaches through CurTableChipsItem,
                 // so Init must run first.
                 CurTableChipsItem.onNumberClickEvent = HandleNumberBetClick;
-                CurTableChipsItem.onExternClickEvent = HanldeExternBetClick;
+                CurTableChipsItem.onExternClickEvent = HandleExternBetClick;
             }
         }
 
