@@ -1341,12 +1341,7 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     public bool GetLockTableIsPlay()
     {
-        bool ifPlaying= false;
-        if (this.gameObject.activeSelf && mIsPlaying)
-        {
-            ifPlaying = true;
-        }
-        return ifPlaying;
+        return this.gameObject.activeSelf && mIsPlaying;
     }
 
     /// <summary>
@@ -1354,12 +1349,7 @@ public class UIGame4Player : MonoBehaviour
     /// </summary>
     public bool IfPlaying()
     {
-        bool ifPlaying= false;
-        if (this.gameObject.activeSelf && mIsPlaying)
-        {
-            ifPlaying= true;
-        }
-        return ifPlaying;
+        return this.gameObject.activeSelf && mIsPlaying;
     }
     public void HideOrShowChips()
     {

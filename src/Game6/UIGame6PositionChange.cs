@@ -232,10 +232,7 @@ namespace Game6
             // 80 below it.
             for (int i = 6; i < 10; i++)
             {
-                // A per-iteration copy of the index, so any closure sees this loop's value and not
-                // the final one.
-                int index = i;
-                DoLocalPositionChange(curTf.GetChild(index), endPosition - new Vector3(0, itemSize.y * (index - 5), 0));
+                DoLocalPositionChange(curTf.GetChild(i), endPosition - new Vector3(0, itemSize.y * (i - 5), 0));
             }
         }
         /// <summary>

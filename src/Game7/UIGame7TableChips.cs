@@ -324,17 +324,6 @@ namespace Game7
                 return mErrorBetSprite;
             }
 
-            int codeIndex = 0;
-            
-            for (int i = 0; i < mChipsSprite.Length; i++)
-            {
-                if (img.sprite == mChipsSprite[i])
-                {
-                    codeIndex = i;
-                    break;
-                }
-            }
-
             int curIndex = -1;
 
             // With no blind list yet, the stake always shows the first chip sprite.
